@@ -38,6 +38,9 @@ namespace CyneVo.Example
             Print("nozzle on shell", new ConnectingPipe(nozzle).Create(shell));
             Console.WriteLine($"model space entities: {ModelSpaceCount()}");
             Print("nozzle on host wall", new ConnectingPipe(nozzle).Create(1000, 10));
+            nozzle.ExtraDistance.CenterToFaceDistance = 300;
+            Print("nozzle on shell, 300 off centre", new ConnectingPipe(nozzle).Create(shell));
+            nozzle.ExtraDistance.CenterToFaceDistance = 0;
             nozzle.Distance = 100;
             Print("nozzle on elliptical head", new ConnectingPipe(nozzle).Create(elliptical, ElementTypeEnum.EllipticalHead, 100, Vector3d.XAxis));
             Print("nozzle on spherical head", new ConnectingPipe(nozzle).Create(spherical, ElementTypeEnum.SphericalHead, 100, Vector3d.XAxis));

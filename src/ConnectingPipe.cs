@@ -116,7 +116,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
                 // Moves inward by the sagitta of the offset chord, so an off-centre pipe still
                 // meets the shell surface; the offset must not exceed the radius or the root turns
                 // negative.
-                solid3d2 = solid3d2.OffsetSolid3d(offest, GetOffsetHeight(_dCenterToFaceDistance, model.GetInDiameter()));
+                solid3d2 = solid3d2.OffsetSolid3d(offest, GetOffsetHeight(_dCenterToFaceDistance, model.GetInDiameter() / 2 + model.Dto.Thickness));
                 solid3d2 = solid3d2.OffsetSolid3d(offset2, _dCenterToFaceDistance);
             }
 
@@ -170,8 +170,8 @@ namespace CyneVo.ModelManagement.Base.PartCreate
 
                 cuttingDir = offest.RotateBy(Math.PI / 2, Vector3d.XAxis);
                 Vector3d offset2 = cuttingDir.Negate();
-                // The sagitta here uses the outer radius (bore/2 + wall), while the shell overload
-                // uses the full bore diameter.
+                // The sagitta uses the host's outer radius (bore/2 + wall), as the shell overload
+                // does.
                 solid3d2 = solid3d2.OffsetSolid3d(offest, GetOffsetHeight(_dCenterToFaceDistance, inDiameter / 2 + hostThickness));
                 solid3d2 = solid3d2.OffsetSolid3d(offset2, _dCenterToFaceDistance);
             }
@@ -217,7 +217,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             dOutMinorAxis = 0;
             dHeadRatio = dto.HeadRatio;
             double out2In = 0;
-            if (dto.DiameterDatum == DiameterDatumEnum.OutDiameter)
+            if (dto.DiameterDatum == DiameterDatumEnum.InDiameter)
             {
                 dInDiameter = dto.Diameter;
                 dHeadRatio = dto.HeadRatio;

@@ -55,9 +55,9 @@ namespace CyneVo.ModelManagement.Base.PartCreate
         {
             Point3d origin = Point3d.Origin;
             double inDia = 0, outDia = 0;
-            // With the OutDiameter datum the given diameter is treated as the bore and the wall is
-            // added outside, matching GetInDiameter.
-            if (_nDiameterDatum == DiameterDatumEnum.OutDiameter)
+            // With the InDiameter datum the given diameter is the bore and the wall is added
+            // outside; with OutDiameter it is the outside diameter.
+            if (_nDiameterDatum == DiameterDatumEnum.InDiameter)
             {
                 inDia = _dDiameter;
                 outDia = inDia + 2 * _dThickness;
@@ -108,7 +108,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
         {
             Point3d origin = Point3d.Origin;
             double inDia = 0, outDia = 0;
-            if (_nDiameterDatum == DiameterDatumEnum.OutDiameter)
+            if (_nDiameterDatum == DiameterDatumEnum.InDiameter)
             {
                 inDia = _dDiameter;
                 outDia = inDia + 2 * _dThickness;
@@ -163,12 +163,12 @@ namespace CyneVo.ModelManagement.Base.PartCreate
         }
 
         /// <summary>
-        /// Returns the bore diameter; outDia is not used.
+        /// Returns the bore diameter.
         /// </summary>
         public double GetInDiameter()
         {
             double inDia = 0, outDia = 0;
-            if (_nDiameterDatum == DiameterDatumEnum.OutDiameter)
+            if (_nDiameterDatum == DiameterDatumEnum.InDiameter)
             {
                 inDia = _dDiameter;
             }
