@@ -22,6 +22,10 @@ namespace CyneVo.Example
             Print("elliptical head", new EllipticalHead(elliptical).Create());
             SphericalHeadDTO spherical = new SphericalHeadDTO { InDiameter = 1000, Thickness = 10, StraightLength = 50 };
             Print("spherical head", new SphericalHead(spherical).Create(Vector3d.ZAxis));
+            Print("dished head", new DishedHead(new DishedHeadDTO
+            {
+                InDiameter = 1000, Thickness = 10, StraightLength = 25, SphericalRadius = 1000, TransitionRadius = 100
+            }).Create());
             Print("saddle", new SaddleSupport(new SaddleSupportDTO
             {
                 SaddleSupportHeight = 250, BaseSlabLength = 760, BaseSlabWidth = 170, BaseSlabThickness = 10,
