@@ -127,9 +127,9 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             double B2 = _dBaseSlabWidth - _dVerAbdomen - _dAbdomenSlabThickness;
             double C2 = _dBaseSlabThickness;
             Point3d pt4 = pt3.NewY(B2);
-            // The saddle arc is centred straight below the axis at 3π/2, so the wrap angle is
-            // split evenly on each side.
-            Arc ca = new Arc(pt4, Vector3d.YAxis, _dRadius + _dBaseSlabThickness,
+            // The saddle arc is the wear plate's underside, centred straight below the axis at
+            // 3π/2, so the wrap angle is split evenly on each side.
+            Arc ca = new Arc(pt4, Vector3d.YAxis, _dRadius + _dBackingThickness,
                 Math.PI * 3 / 2 - _dSaddleSupportWrapAngle / 2, Math.PI * 3 / 2 + _dSaddleSupportWrapAngle / 2);
 
             DBObjectCollection objs3 = new DBObjectCollection();
@@ -244,7 +244,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
                        _dHorAbdomen * 2
                 );
             Point3d pt11 = pt3.NewY(pt10_1.Y);
-            Arc ca2_1 = new Arc(pt11, Vector3d.YAxis, _dRadius + _dBaseSlabThickness, Math.PI, Math.PI * 2);
+            Arc ca2_1 = new Arc(pt11, Vector3d.YAxis, _dRadius + _dBackingThickness, Math.PI, Math.PI * 2);
             Point3d pt13 = default(Point3d), pt14 = default(Point3d);
             // The web plate sides follow the end rib slopes and stop at the saddle arc, so the
             // plate fills the space between the end ribs.
