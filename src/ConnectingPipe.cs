@@ -387,7 +387,8 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             if (!faceDir.IsEqualTo(Vector3d.ZAxis, new Tolerance(1e-6, 1e-6)))
             {
                 var doAxis = faceDir.CrossProduct(Vector3d.ZAxis);
-                var normal = doAxis.GetNormal();
+                // −Z has no cross product with Z: a half turn about X turns it.
+                var normal = faceDir.IsEqualTo(Vector3d.ZAxis.Negate(), new Tolerance(1e-6, 1e-6)) ? Vector3d.XAxis : doAxis.GetNormal();
                 Matrix3d matrix3D = Matrix3d.Rotation(faceDir.GetAngleTo(Vector3d.ZAxis, normal), normal.Negate(), Point3d.Origin);
                 arc.TransformBy(matrix3D);
             }

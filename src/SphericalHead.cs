@@ -70,10 +70,12 @@ namespace CyneVo.ModelManagement.Base.PartCreate
                 oSolid.TransformBy(oTrans);
             }
 
-            // Skipping near-Z normals avoids a zero cross product, which has no rotation axis.
+            // Skipping near-Z normals avoids a zero cross product, which has no rotation axis; a
+            // −Z normal has none either, and takes a half turn about X.
             if (!normal.IsEqualTo(Vector3d.ZAxis, new Tolerance(1e-6, 1e-6)))
             {
-                Vector3d dirAxes = normal.CrossProduct(Vector3d.ZAxis).GetNormal();
+                Vector3d dirAxes = normal.IsEqualTo(Vector3d.ZAxis.Negate(), new Tolerance(1e-6, 1e-6))
+                    ? Vector3d.XAxis : normal.CrossProduct(Vector3d.ZAxis).GetNormal();
                 oTrans = Matrix3d.Rotation(normal.GetAngleTo(Vector3d.ZAxis, dirAxes), dirAxes.Negate(), Point3d.Origin);
                 oSolid.TransformBy(oTrans);
             }
