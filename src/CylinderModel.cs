@@ -96,6 +96,11 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             Solid3d solid3d = new Solid3d();
             // Full 2π revolution about Z through the origin gives a closed tube.
             solid3d.CreateRevolvedSolid(region, origin, Vector3d.ZAxis, 2 * Math.PI, 0, new RevolveOptions());
+            foreach (DBObject line in lines)
+            {
+                line.Dispose();
+            }
+            region.Dispose();
             Color color = new Color();
             solid3d.ColorIndex = 1;
             return solid3d;
@@ -144,6 +149,11 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             Region region = (Region)objectID;
             Solid3d solid3d = new Solid3d();
             solid3d.CreateRevolvedSolid(region, origin, Vector3d.ZAxis, 2 * Math.PI, 0, new RevolveOptions());
+            foreach (DBObject line in lines)
+            {
+                line.Dispose();
+            }
+            region.Dispose();
             Color color = new Color();
             solid3d.ColorIndex = 1;
 

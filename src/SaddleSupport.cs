@@ -169,6 +169,12 @@ namespace CyneVo.ModelManagement.Base.PartCreate
                 s3.BooleanOperation(BooleanOperationType.BoolUnite, s4);
                 A2 = A2 + _dRibThickness + _dRibSpacing;
 
+                foreach (DBObject obj in objs3)
+                {
+                    obj.Dispose();
+                }
+                p3.Dispose();
+                s4.Dispose();
                 objs3.Clear();
             }
 

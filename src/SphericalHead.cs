@@ -60,6 +60,11 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             // Revolving the quarter profile a full turn about Z gives the closed cap with its open
             // end at z=0.
             oSolid.CreateRevolvedSolid(oRegion, Point3d.Origin, Vector3d.ZAxis, 2 * Math.PI, 0, new RevolveOptions());
+            foreach (DBObject oDesObj in oDesObjs)
+            {
+                oDesObj.Dispose();
+            }
+            oRegion.Dispose();
 
             Matrix3d oTrans;
             if (_eFlipOrientation == FlipOrientationEnum.FlipPlane)

@@ -12,8 +12,12 @@ namespace Teigha.DatabaseServices
         OnBothOperands
     }
 
-    public abstract class DBObject
+    public abstract class DBObject : IDisposable
     {
+        // The host frees an object's native part here; the stand-in has none to free.
+        public void Dispose()
+        {
+        }
     }
 
     public struct Extents3d
