@@ -1,6 +1,5 @@
 using System;
 
-using Teigha.Colors;
 using Teigha.DatabaseServices;
 using Teigha.Geometry;
 using CyneVo.Common.Base.Common.BricsCadHelper;
@@ -54,8 +53,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
         /// </summary>
         public Solid3d Create(CylinderModel model)
         {
-            Solid3d solid3D = new Solid3d();
-            solid3D = model.Create();
+            Solid3d solid3D = model.Create();
 
             Matrix3d rotate = Matrix3d.Rotation(Math.PI / 2, Vector3d.YAxis, Point3d.Origin);
             solid3D.TransformBy(rotate);
@@ -90,8 +88,6 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             // rotation and off-centre offset below.
             pnt2 = pnt2.TransformBy(displacement);
             Point3d pnt3 = new Point3d(pnt2.X, 0, 0);
-            Vector3d vector3d = pnt2.GetVectorTo(pnt3);
-            Vector3d normal = vector3d.CrossProduct(Vector3d.XAxis);
 
             if (!_dLateralAngleB.IsEqualZero())
             {
@@ -121,7 +117,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             }
 
             // The rotated shell is added to model space; only the pipe is returned.
-            ObjectId newEntId = solid3D.ToModelSpace();
+            solid3D.ToModelSpace();
             return solid3d2;
         }
 
@@ -151,8 +147,6 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             solid3d2.TransformBy(displacement);
             pnt2 = pnt2.TransformBy(displacement);
             Point3d pnt3 = new Point3d(pnt2.X, 0, 0);
-            Vector3d vector3d = pnt2.GetVectorTo(pnt3);
-            Vector3d normal = vector3d.CrossProduct(Vector3d.XAxis);
 
             if (!_dLateralAngleB.IsEqualZero())
             {

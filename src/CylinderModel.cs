@@ -1,5 +1,4 @@
 using System;
-using Teigha.Colors;
 using Teigha.DatabaseServices;
 using Teigha.Geometry;
 using Teigha.Runtime;
@@ -91,8 +90,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             lines.Add(line2);
             lines.Add(line4);
             var objects = Region.CreateFromCurves(lines);
-            var objectID = objects[0];
-            Region region = (Region)objectID;
+            Region region = (Region)objects[0];
             Solid3d solid3d = new Solid3d();
             // Full 2π revolution about Z through the origin gives a closed tube.
             solid3d.CreateRevolvedSolid(region, origin, Vector3d.ZAxis, 2 * Math.PI, 0, new RevolveOptions());
@@ -101,7 +99,6 @@ namespace CyneVo.ModelManagement.Base.PartCreate
                 line.Dispose();
             }
             region.Dispose();
-            Color color = new Color();
             solid3d.ColorIndex = 1;
             return solid3d;
            
@@ -145,8 +142,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             lines.Add(line2);
             lines.Add(line4);
             var objects = Region.CreateFromCurves(lines);
-            var objectID = objects[0];
-            Region region = (Region)objectID;
+            Region region = (Region)objects[0];
             Solid3d solid3d = new Solid3d();
             solid3d.CreateRevolvedSolid(region, origin, Vector3d.ZAxis, 2 * Math.PI, 0, new RevolveOptions());
             foreach (DBObject line in lines)
@@ -154,15 +150,9 @@ namespace CyneVo.ModelManagement.Base.PartCreate
                 line.Dispose();
             }
             region.Dispose();
-            Color color = new Color();
             solid3d.ColorIndex = 1;
 
 
-            Vector3d VectorZ = Vector3d.ZAxis;
-            if(!isLeft)
-            {
-                VectorZ = Vector3d.XAxis;
-            }
             // The signed angle from face to Z, taken with reference −Y, is rotated about +Y, which
             // takes Z onto face for directions in the XZ plane.
             Matrix3d displacement = Matrix3d.Rotation(face.GetAngleTo(Vector3d.ZAxis, Vector3d.YAxis.Negate()), Vector3d.YAxis, Point3d.Origin);

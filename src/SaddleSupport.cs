@@ -242,7 +242,6 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             s3.BooleanOperation(BooleanOperationType.BoolUnite, s3.GetSymmetricSolid(plane2));
 
 
-            Point3d pt10 = new Point3d(_dHorAbdomen, _dBaseSlabWidth - _dVerAbdomen, _dBaseSlabThickness);
             Point3d pt10_1 = Point3d.Origin.OffsetPoint3d(Vector3d.YAxis, _dBaseSlabWidth - _dVerAbdomen).OffsetPoint3d(Vector3d.XAxis, _dHorAbdomen).OffsetPoint3d(
                 Vector3d.ZAxis,
                 _dBaseSlabThickness);

@@ -20,7 +20,6 @@ namespace Teigha.Geometry
         public static Point3d Origin => new Point3d(0, 0, 0);
 
         public double DistanceTo(Point3d point) => (point - this).Length;
-        public Vector3d GetVectorTo(Point3d point) => point - this;
         public Point3d TransformBy(Matrix3d transform) => Origin + transform.Apply(this - Origin) + transform.Translation;
 
         public static Vector3d operator -(Point3d a, Point3d b) => new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);

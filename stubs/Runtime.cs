@@ -1,5 +1,5 @@
-// Stand-in for the CAD host's .NET API (Teigha.Runtime and Teigha.Colors), with only what the
-// project's code uses.
+// Stand-in for the CAD host's .NET API (Teigha.Runtime), with only what the project's
+// code uses.
 namespace Teigha.Runtime
 {
     /// <summary>The host's exception, thrown where the host would throw.</summary>
@@ -8,12 +8,5 @@ namespace Teigha.Runtime
         public Exception(string message) : base(message)
         {
         }
-    }
-}
-
-namespace Teigha.Colors
-{
-    public class Color
-    {
     }
 }
