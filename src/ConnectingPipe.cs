@@ -105,14 +105,14 @@ namespace CyneVo.ModelManagement.Base.PartCreate
                 Vector3d cuttingDir = pnt2 - pnt3;
                 cuttingDir = cuttingDir.GetNormal();
 
-                Vector3d offest = cuttingDir.Negate();
+                Vector3d offset1 = cuttingDir.Negate();
 
-                cuttingDir = offest.RotateBy(Math.PI / 2, Vector3d.XAxis);
+                cuttingDir = offset1.RotateBy(Math.PI / 2, Vector3d.XAxis);
                 Vector3d offset2 = cuttingDir.Negate();
                 // Moves inward by the sagitta of the offset chord, so an off-centre pipe still
                 // meets the shell surface; the offset must not exceed the radius or the root turns
                 // negative.
-                solid3d2 = solid3d2.OffsetSolid3d(offest, GetOffsetHeight(_dCenterToFaceDistance, model.GetInDiameter() / 2 + model.Dto.Thickness));
+                solid3d2 = solid3d2.OffsetSolid3d(offset1, GetOffsetHeight(_dCenterToFaceDistance, model.GetInDiameter() / 2 + model.Dto.Thickness));
                 solid3d2 = solid3d2.OffsetSolid3d(offset2, _dCenterToFaceDistance);
             }
 
@@ -160,13 +160,13 @@ namespace CyneVo.ModelManagement.Base.PartCreate
                 Vector3d cuttingDir = pnt2 - pnt3;
                 cuttingDir = cuttingDir.GetNormal();
 
-                Vector3d offest = cuttingDir.Negate();
+                Vector3d offset1 = cuttingDir.Negate();
 
-                cuttingDir = offest.RotateBy(Math.PI / 2, Vector3d.XAxis);
+                cuttingDir = offset1.RotateBy(Math.PI / 2, Vector3d.XAxis);
                 Vector3d offset2 = cuttingDir.Negate();
                 // The sagitta uses the host's outer radius (bore/2 + wall), as the shell overload
                 // does.
-                solid3d2 = solid3d2.OffsetSolid3d(offest, GetOffsetHeight(_dCenterToFaceDistance, inDiameter / 2 + hostThickness));
+                solid3d2 = solid3d2.OffsetSolid3d(offset1, GetOffsetHeight(_dCenterToFaceDistance, inDiameter / 2 + hostThickness));
                 solid3d2 = solid3d2.OffsetSolid3d(offset2, _dCenterToFaceDistance);
             }
 
@@ -210,7 +210,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             dOutRadius = 0;
             dOutMinorAxis = 0;
             dHeadRatio = dto.HeadRatio;
-            double out2In = 0;
+            double dOutHeadRatio = 0;
             if (dto.DiameterDatum == DiameterDatumEnum.InDiameter)
             {
                 dInDiameter = dto.Diameter;
@@ -224,7 +224,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
                 dOutMinorAxis = dInMinorAxis + dto.Thickness;
                 // Outer major/minor ratio; its inverse is the radius ratio the Ellipse constructor
                 // takes.
-                out2In = dOutRadius / dOutMinorAxis;
+                dOutHeadRatio = dOutRadius / dOutMinorAxis;
             }
             else
             {
@@ -234,7 +234,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
                 dInMinorAxis = dInRadius / dHeadRatio;
                 dOutRadius = dInRadius + dto.Thickness;
                 dOutMinorAxis = dInMinorAxis + dto.Thickness;
-                out2In = dOutRadius / dOutMinorAxis;
+                dOutHeadRatio = dOutRadius / dOutMinorAxis;
             }
 
 
@@ -244,7 +244,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             bool calTangent = false;
             double flipOrientationOffset = 0;
 
-            bool flag = true;
+            bool isForward = true;
 
             if (dto.FlipOrientation == FlipOrientationEnum.Forward)
             {
@@ -268,7 +268,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
 
                 calTangent = distance > dto.Length;
                 flipOrientationOffset = 0;
-                flag = false;
+                isForward = false;
             }
 
             Vector3d zAxisOrthogonalDir = dir.RotateBy(Math.PI / 2, Vector3d.ZAxis);
@@ -276,8 +276,8 @@ namespace CyneVo.ModelManagement.Base.PartCreate
 
             pnt = pnt.OffsetPoint3d(dir.Negate(), dto.Length);
 
-            Vector3d min = new Vector3d(0, 0, dOutRadius);
-            Ellipse ellipse = new Ellipse(pnt, zAxisOrthogonalDir, min, 1 / out2In, startAngle, endAngle);
+            Vector3d majorAxis = new Vector3d(0, 0, dOutRadius);
+            Ellipse ellipse = new Ellipse(pnt, zAxisOrthogonalDir, majorAxis, 1 / dOutHeadRatio, startAngle, endAngle);
 
             Vector3d tangentDir = Vector3d.XAxis;
             Point3d tangentPnt = new Point3d();
@@ -297,7 +297,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
 
             Vector3d cyDir = tangentDir.RotateBy(Math.PI / 2, Vector3d.YAxis);
 
-            Vector3d bigR = cyDir.GetNormal();
+            Vector3d pipeDir = cyDir.GetNormal();
 
             CylinderModelDTO cyDto = new CylinderModelDTO();
             cyDto.Length = _dInsideProjection + _dOutsideProjection + dto.Thickness;
@@ -307,38 +307,37 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             cyDto.DiameterDatum = _nDiameterDatum;
             cyDto.FlipOrientation = _nFlipOrientation;
             CylinderModel cyModel = new CylinderModel(cyDto);
-            // flag is false only for Reverse and then changes which length is measured from the
-            // tangent point.
-            Solid3d solid3D = cyModel.Create(bigR, flag);
+            // isForward, false for Reverse, changes which length is measured from the tangent point.
+            Solid3d solid3D = cyModel.Create(pipeDir, isForward);
 
-            Vector3d th;
+            Vector3d translation;
 
             if (calTangent)
             {
-                double wwww = _dOutsideProjection;
-                if (flag == false)
+                double backLength = _dOutsideProjection;
+                if (!isForward)
                 {
                     // For Reverse the pipe is placed by its inner part, total length minus outside
                     // projection.
-                    wwww = _dLength - _dOutsideProjection;
+                    backLength = _dLength - _dOutsideProjection;
                 }
-                th = tangentPnt.OffsetPoint3d(bigR.Negate(), wwww) - new Point3d(flipOrientationOffset, 0, 0);
+                translation = tangentPnt.OffsetPoint3d(pipeDir.Negate(), backLength) - new Point3d(flipOrientationOffset, 0, 0);
             }
             else
             {
-                th = new Vector3d(_dDistance, 0, _dOutsideProjection + dOutRadius);
+                translation = new Vector3d(_dDistance, 0, _dOutsideProjection + dOutRadius);
             }
 
-            Matrix3d displacement = Matrix3d.Displacement(th);
+            Matrix3d displacement = Matrix3d.Displacement(translation);
             solid3D.TransformBy(displacement);
 
             // Layout rotation is about an X-parallel axis through the nozzle's X station, so the
             // nozzle turns around the head axis.
-            Matrix3d rotate = Matrix3d.Rotation(_dLayoutAngle, Vector3d.XAxis, new Point3d(th.X, 0, 0));
+            Matrix3d rotate = Matrix3d.Rotation(_dLayoutAngle, Vector3d.XAxis, new Point3d(translation.X, 0, 0));
             solid3D.TransformBy(rotate);
 
-            Point3d pnt1 = new Point3d(th.X, th.Y, th.Z);
-            Point3d pnt2 = new Point3d(th.X, th.Y, 0);
+            Point3d pnt1 = new Point3d(translation.X, translation.Y, translation.Z);
+            Point3d pnt2 = new Point3d(translation.X, translation.Y, 0);
 
             if (!_dLateralAngleB.IsEqualZero())
             {
@@ -380,9 +379,8 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             // Turns the arc profile to face faceDir when it is not already +Z.
             if (!faceDir.IsEqualTo(Vector3d.ZAxis, new Tolerance(1e-6, 1e-6)))
             {
-                var doAxis = faceDir.CrossProduct(Vector3d.ZAxis);
                 // −Z has no cross product with Z: a half turn about X turns it.
-                var normal = faceDir.IsEqualTo(Vector3d.ZAxis.Negate(), new Tolerance(1e-6, 1e-6)) ? Vector3d.XAxis : doAxis.GetNormal();
+                var normal = faceDir.IsEqualTo(Vector3d.ZAxis.Negate(), new Tolerance(1e-6, 1e-6)) ? Vector3d.XAxis : faceDir.CrossProduct(Vector3d.ZAxis).GetNormal();
                 Matrix3d matrix3D = Matrix3d.Rotation(faceDir.GetAngleTo(Vector3d.ZAxis, normal), normal.Negate(), Point3d.Origin);
                 arc.TransformBy(matrix3D);
             }
@@ -411,11 +409,10 @@ namespace CyneVo.ModelManagement.Base.PartCreate
                 else if (distance < dto.StraightLength + R)
                 {
                     // Height on the sphere: sqrt(R² − dx²), e.g. R 500 and dx 300 give 400.
-                    double zz = Math.Sqrt(R * R - (distance - dto.StraightLength) * (distance - dto.StraightLength));
+                    double height = Math.Sqrt(R * R - (distance - dto.StraightLength) * (distance - dto.StraightLength));
 
-                    dirPnt = new Point3d(distance, 0, zz);
-                    Vector3d tag = dirPnt - pnt;
-                    dir = tag.GetNormal();
+                    dirPnt = new Point3d(distance, 0, height);
+                    dir = (dirPnt - pnt).GetNormal();
                 }
                 else
                 {
@@ -443,11 +440,10 @@ namespace CyneVo.ModelManagement.Base.PartCreate
                 }
                 else if (distance < R && distance > 0)
                 {
-                    double zz = Math.Sqrt(R * R - (R - distance) * (R - distance));
+                    double height = Math.Sqrt(R * R - (R - distance) * (R - distance));
 
-                    dirPnt = new Point3d(distance, 0, zz);
-                    Vector3d tag = dirPnt - pnt;
-                    dir = tag.GetNormal();
+                    dirPnt = new Point3d(distance, 0, height);
+                    dir = (dirPnt - pnt).GetNormal();
                 }
                 else
                 {
@@ -468,11 +464,11 @@ namespace CyneVo.ModelManagement.Base.PartCreate
 
             Solid3d solid3D = cyModel.Create(dir, true);
 
-            Vector3d ss = pnt - dirPnt;
+            Vector3d radialDir = pnt - dirPnt;
 
             // Moves from the surface point toward the sphere centre by the length minus outside
             // projection, so exactly the outside projection stays outside.
-            Point3d pnt2 = dirPnt.OffsetPoint3d(ss.GetNormal(), _dLength - _dOutsideProjection);
+            Point3d pnt2 = dirPnt.OffsetPoint3d(radialDir.GetNormal(), _dLength - _dOutsideProjection);
             Matrix3d displacement = Matrix3d.Displacement(pnt2 - Point3d.Origin);
             solid3D.TransformBy(displacement);
 
@@ -484,13 +480,13 @@ namespace CyneVo.ModelManagement.Base.PartCreate
 
             if (!_dCenterToFaceDistance.IsEqualZero())
             {
-                ss = dirPnt - new Point3d(dirPnt.X, dirPnt.Y, 0);
-                ss = ss.GetNormal();
+                radialDir = dirPnt - new Point3d(dirPnt.X, dirPnt.Y, 0);
+                radialDir = radialDir.GetNormal();
 
-                Vector3d offset1 = ss.Negate();
+                Vector3d offset1 = radialDir.Negate();
 
-                ss = offset1.RotateBy(Math.PI / 2, Vector3d.XAxis);
-                Vector3d offset2 = ss.Negate();
+                radialDir = offset1.RotateBy(Math.PI / 2, Vector3d.XAxis);
+                Vector3d offset2 = radialDir.Negate();
                 solid3D = solid3D.OffsetSolid3d(offset1, GetOffsetHeight(_dCenterToFaceDistance, R));
                 solid3D = solid3D.OffsetSolid3d(offset2, _dCenterToFaceDistance);
             }
@@ -511,21 +507,17 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             }
 
             // Focal distance sqrt(a² − b²); needs major > minor, or the result is NaN.
-            double majorPoint_R = Math.Sqrt(majorAxis * majorAxis - minorAxis * minorAxis);
-            Point3d cylinderFocous_2 = ellipse.Center.OffsetPoint3d(Vector3d.ZAxis, majorPoint_R);
-            Point3d cylinderFocous_1 = ellipse.Center.OffsetPoint3d(-Vector3d.ZAxis, majorPoint_R);
+            double focalDistance = Math.Sqrt(majorAxis * majorAxis - minorAxis * minorAxis);
+            Point3d focus = ellipse.Center.OffsetPoint3d(Vector3d.ZAxis, focalDistance);
 
-            Line cylinderMajorLine = new Point3d(ellipse.Center.X, ellipse.Center.Y, majorAxis * majorAxis / majorPoint_R).PointNewLine(Vector3d.XAxis, 100000, true);
+            Line directrixLine = new Point3d(ellipse.Center.X, ellipse.Center.Y, majorAxis * majorAxis / focalDistance).PointNewLine(Vector3d.XAxis, 100000, true);
 
-            var itv = point3d - cylinderFocous_2;
-            var itv2 = itv.GetNormal();
+            Vector3d otherSideDir = (point3d - focus).GetNormal().RotateBy(Math.PI / 2, Vector3d.YAxis);
 
-            Vector3d otherSideDir = itv2.RotateBy(Math.PI / 2, Vector3d.YAxis);
-
-            Line dirLine = cylinderFocous_2.PointNewLine(otherSideDir, 100000, true);
+            Line dirLine = focus.PointNewLine(otherSideDir, 100000, true);
             Point3d dirPoint = Point3d.Origin;
 
-            CurveHelper.IsIntersect(dirLine, cylinderMajorLine, out dirPoint);
+            CurveHelper.IsIntersect(dirLine, directrixLine, out dirPoint);
 
             return (dirPoint - point3d).GetNormal();
         }
