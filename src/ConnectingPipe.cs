@@ -105,14 +105,14 @@ namespace CyneVo.ModelManagement.Base.PartCreate
                 Vector3d cuttingDir = pnt2 - pnt3;
                 cuttingDir = cuttingDir.GetNormal();
 
-                Vector3d offset1 = cuttingDir.Negate();
+                Vector3d offest = cuttingDir.Negate();
 
-                cuttingDir = offset1.RotateBy(Math.PI / 2, Vector3d.XAxis);
+                cuttingDir = offest.RotateBy(Math.PI / 2, Vector3d.XAxis);
                 Vector3d offset2 = cuttingDir.Negate();
                 // Moves inward by the sagitta of the offset chord, so an off-centre pipe still
                 // meets the shell surface; the offset must not exceed the radius or the root turns
                 // negative.
-                solid3d2 = solid3d2.OffsetSolid3d(offset1, GetOffsetHeight(_dCenterToFaceDistance, model.GetInDiameter() / 2 + model.Dto.Thickness));
+                solid3d2 = solid3d2.OffsetSolid3d(offest, GetOffsetHeight(_dCenterToFaceDistance, model.GetInDiameter() / 2 + model.Dto.Thickness));
                 solid3d2 = solid3d2.OffsetSolid3d(offset2, _dCenterToFaceDistance);
             }
 
@@ -160,13 +160,13 @@ namespace CyneVo.ModelManagement.Base.PartCreate
                 Vector3d cuttingDir = pnt2 - pnt3;
                 cuttingDir = cuttingDir.GetNormal();
 
-                Vector3d offset1 = cuttingDir.Negate();
+                Vector3d offest = cuttingDir.Negate();
 
-                cuttingDir = offset1.RotateBy(Math.PI / 2, Vector3d.XAxis);
+                cuttingDir = offest.RotateBy(Math.PI / 2, Vector3d.XAxis);
                 Vector3d offset2 = cuttingDir.Negate();
                 // The sagitta uses the host's outer radius (bore/2 + wall), as the shell overload
                 // does.
-                solid3d2 = solid3d2.OffsetSolid3d(offset1, GetOffsetHeight(_dCenterToFaceDistance, inDiameter / 2 + hostThickness));
+                solid3d2 = solid3d2.OffsetSolid3d(offest, GetOffsetHeight(_dCenterToFaceDistance, inDiameter / 2 + hostThickness));
                 solid3d2 = solid3d2.OffsetSolid3d(offset2, _dCenterToFaceDistance);
             }
 
