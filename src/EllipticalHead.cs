@@ -50,7 +50,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             double dOutHeightRadius = 0;
 
             double dHeadRatioInOut = _dHeadRatio;
-            double dWhole = 0;
+            double dOutHeadRatio = 0;
             // Either way the inner radius is worked out first, and the outer one is derived from
             // it. A zero head ratio would divide by zero.
             if (_nDiameterDatum == DiameterDatumEnum.InDiameter)
@@ -66,7 +66,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
                 dOutRadius = (dInRadius + _dThickness);
                 dOutHeightRadius = (dInHeightRadius + _dThickness);
 
-                dWhole = (dOutRadius / dOutHeightRadius);
+                dOutHeadRatio = (dOutRadius / dOutHeightRadius);
             }
             else
             {
@@ -79,7 +79,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
                 dOutRadius = (dInRadius+_dThickness);
                 dOutHeightRadius = (dInHeightRadius + _dThickness);
 
-                dWhole =  (dOutRadius / dOutHeightRadius);
+                dOutHeadRatio =  (dOutRadius / dOutHeightRadius);
             }
 
             Vector3d normal;
@@ -101,34 +101,34 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             // ends at the origin.
             pt3dInHeadAxisIntersectPoint = pt3dInHeadAxisIntersectPoint.OffsetPoint3d(normal.Negate(), _dLength);
 
-            Vector3d Verticalm= new Vector3d(dOutRadius, 0, 0);
+            Vector3d outMajorAxis= new Vector3d(dOutRadius, 0, 0);
             // The radius ratio is the minor axis over the major axis, which is why the inverse of
             // the axis ratio is passed.
-            Ellipse OutHeadOutEllipse = new Ellipse(pt3dInHeadAxisIntersectPoint, Vector3d.YAxis, Verticalm, 1 / dWhole, dStartAngle, dEndAngle);
+            Ellipse OutHeadOutEllipse = new Ellipse(pt3dInHeadAxisIntersectPoint, Vector3d.YAxis, outMajorAxis, 1 / dOutHeadRatio, dStartAngle, dEndAngle);
 
-            Vector3d VerticalInHem = new Vector3d(dInRadius, 0, 0);
-            Ellipse OutHeadInEllipse = new Ellipse(pt3dInHeadAxisIntersectPoint, Vector3d.YAxis, VerticalInHem, 1 / dHeadRatioInOut, dStartAngle, dEndAngle);
+            Vector3d inMajorAxis = new Vector3d(dInRadius, 0, 0);
+            Ellipse OutHeadInEllipse = new Ellipse(pt3dInHeadAxisIntersectPoint, Vector3d.YAxis, inMajorAxis, 1 / dHeadRatioInOut, dStartAngle, dEndAngle);
             Point3d HorizontalPt3dIntersect = pt3dInHeadAxisIntersectPoint.OffsetPoint3d(
               Vector3d.XAxis, dInDiameter / 2);
-            Line Horizontal2 = HorizontalPt3dIntersect.PointNewLine(Vector3d.XAxis, _dThickness);
-            Horizontal2 = Horizontal2.OffsetLine(normal, _dLength);
+            Line topLine = HorizontalPt3dIntersect.PointNewLine(Vector3d.XAxis, _dThickness);
+            topLine = topLine.OffsetLine(normal, _dLength);
 
-            Line Horizontal4 = HorizontalPt3dIntersect.PointNewLine(normal, _dLength);
-            Line Horizontal3 = Horizontal4.OffsetLine(Vector3d.XAxis, _dThickness);
+            Line innerSideLine = HorizontalPt3dIntersect.PointNewLine(normal, _dLength);
+            Line outerSideLine = innerSideLine.OffsetLine(Vector3d.XAxis, _dThickness);
 
             Point3d VerticalPt3dIntersect = pt3dInHeadAxisIntersectPoint.OffsetPoint3d(
              normal.Negate(), dInHeightRadius);
-            Line Horizontal1 = VerticalPt3dIntersect.PointNewLine(normal.Negate(), _dThickness);
+            Line capLine = VerticalPt3dIntersect.PointNewLine(normal.Negate(), _dThickness);
 
             // The two quarter ellipses, the cap line, the top line and the two straight-side lines
             // must form one closed loop. Only the first region made is used.
             DBObjectCollection objs2 = new DBObjectCollection();
             objs2.Add(OutHeadInEllipse);
-            objs2.Add(Horizontal1);
-            objs2.Add(Horizontal2);
+            objs2.Add(capLine);
+            objs2.Add(topLine);
             objs2.Add(OutHeadOutEllipse);
-            objs2.Add(Horizontal4);
-            objs2.Add(Horizontal3);
+            objs2.Add(innerSideLine);
+            objs2.Add(outerSideLine);
             DBObjectCollection OutHeadDBObjectCollectionRegions = Region.CreateFromCurves(objs2);
             Region OutHeadRegionProfile = (Region)OutHeadDBObjectCollectionRegions[0];
 

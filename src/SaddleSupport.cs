@@ -29,7 +29,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
         private double _dBaseSlabWidth;
         private double _dBaseSlabThickness;
         private double _dAbdomenSlabThickness;
-        private int _dRibCount;
+        private int _nRibCount;
         private double _dRibThickness;
         private double _dRibWidth;
         private double _dRibSpacing;
@@ -39,7 +39,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
         private double _dBackingDistanceToAbdomen;
         private double _dBoltSpacing;
         private double _dBoltHole;
-        private string _dBoltThread;
+        private string _sBoltThread;
         private double _dBoltHoleLength;
         private double _dSaddleSupportWrapAngle;
 
@@ -53,7 +53,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             _dBaseSlabWidth= dto.BaseSlabWidth;
             _dBaseSlabThickness= dto.BaseSlabThickness;
             _dAbdomenSlabThickness= dto.AbdomenSlabThickness;
-            _dRibCount= dto.RibCount;
+            _nRibCount= dto.RibCount;
             _dRibThickness= dto.RibThickness;
             _dRibWidth= dto.RibWidth;
             _dRibSpacing= dto.RibSpacing;
@@ -63,7 +63,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             _dBackingDistanceToAbdomen= dto.BackingDistanceToAbdomen;
             _dBoltSpacing= dto.BoltSpacing;
             _dBoltHole= dto.BoltHole;
-            _dBoltThread= dto.BoltThread;
+            _sBoltThread= dto.BoltThread;
             _dBoltHoleLength= dto.BoltHoleLength;
             _dSaddleSupportWrapAngle= dto.SaddleSupportWrapAngle;
         }
@@ -142,7 +142,7 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             // This makes rib count minus one ribs, stepping by thickness plus spacing. A count of
             // 1 or less makes no inner ribs. Each rib runs up to where its edges meet the saddle
             // arc, and the curve list is cleared so every region is built on its own.
-            for (int i = 1; i < _dRibCount; i++)
+            for (int i = 1; i < _nRibCount; i++)
             {
                 Point3d pt5_1 = new Point3d(A2, B2, C2);
                 Point3d pt5_2 = pt5_1.OffsetPoint3d(Vector3d.XAxis, _dRibThickness);
