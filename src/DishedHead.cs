@@ -55,10 +55,10 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             // Arcs with normal +Y: PI points along +X and 3PI/2 along -Z. Knuckle and crown meet on
             // the line from the crown centre through the knuckle centre, at the angle below.
             double dJoinAngle = Math.PI + Math.Atan2(dCrownHeight, knuckleCenter.X);
-            Arc oArc1 = new Arc(knuckleCenter, new Vector3d(0, 1, 0), _dTransitionRadius, Math.PI, dJoinAngle);
-            Arc oArc2 = new Arc(knuckleCenter, new Vector3d(0, 1, 0), _dTransitionRadius + _dThickness, Math.PI, dJoinAngle);
-            Arc oArc3 = new Arc(crownCenter, new Vector3d(0, 1, 0), _dSphericalRadius, dJoinAngle, 3 * Math.PI / 2);
-            Arc oArc4 = new Arc(crownCenter, new Vector3d(0, 1, 0), _dSphericalRadius + _dThickness, dJoinAngle, 3 * Math.PI / 2);
+            Arc oArc1 = new Arc(knuckleCenter, Vector3d.YAxis, _dTransitionRadius, Math.PI, dJoinAngle);
+            Arc oArc2 = new Arc(knuckleCenter, Vector3d.YAxis, _dTransitionRadius + _dThickness, Math.PI, dJoinAngle);
+            Arc oArc3 = new Arc(crownCenter, Vector3d.YAxis, _dSphericalRadius, dJoinAngle, 3 * Math.PI / 2);
+            Arc oArc4 = new Arc(crownCenter, Vector3d.YAxis, _dSphericalRadius + _dThickness, dJoinAngle, 3 * Math.PI / 2);
             Line oLine3 = new Line(new Point3d(dRadius, 0, 0), new Point3d(dRadius + _dThickness, 0, 0));
             Line oLine4 = new Line(crownCenter.OffsetPoint3d(Vector3d.ZAxis.Negate(), _dSphericalRadius),
                 crownCenter.OffsetPoint3d(Vector3d.ZAxis.Negate(), _dSphericalRadius + _dThickness));

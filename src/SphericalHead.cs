@@ -41,8 +41,8 @@ namespace CyneVo.ModelManagement.Base.PartCreate
             // Arcs with normal +Y from PI to 3PI/2 form the quarter that joins the flange wall at
             // x=radius to the axis below the centre, e.g. inner diameter 1000 reaches
             // z=-500-StraightLength.
-            Arc oArc1 = new Arc(center, new Vector3d(0, 1, 0), dRadius, Math.PI, 3 * Math.PI / 2);
-            Arc oArc2 = new Arc(center, new Vector3d(0, 1, 0), dOutRadius, Math.PI, 3 * Math.PI / 2);
+            Arc oArc1 = new Arc(center, Vector3d.YAxis, dRadius, Math.PI, 3 * Math.PI / 2);
+            Arc oArc2 = new Arc(center, Vector3d.YAxis, dOutRadius, Math.PI, 3 * Math.PI / 2);
             Line oLine3 = new Line(new Point3d(dRadius, 0, 0), new Point3d(dOutRadius, 0, 0));
             Line oLine4 = new Line(new Point3d(0, 0, -dRadius - _dStraightLength), new Point3d(0, 0, -dOutRadius - _dStraightLength));
 
