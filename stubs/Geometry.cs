@@ -65,7 +65,6 @@ namespace Teigha.Geometry
         public static Vector3d operator *(Vector3d v, double d) => new Vector3d(v.X * d, v.Y * d, v.Z * d);
         public static Vector3d operator +(Vector3d a, Vector3d b) => new Vector3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
         public static Vector3d operator -(Vector3d a, Vector3d b) => a + b.Negate();
-        public static Vector3d operator -(Vector3d v) => v.Negate();
     }
 
     /// <summary>An affine map: three rows of a linear part, then a translation.</summary>
